@@ -504,7 +504,6 @@ public class SortVisualizer : MonoBehaviour
             sorting = false;
             Debug.Log("End");
         }
-        sortend = false;
         yield break;
     }
 
@@ -977,7 +976,7 @@ public class SortVisualizer : MonoBehaviour
                     }
                     index1 += 1;
                     // 右端に到達
-                    if (index1 == index3)
+                    if (index1 >= index3)
                     {
                         index3 -= 1;
                         index1 = index3;
@@ -1018,11 +1017,14 @@ public class SortVisualizer : MonoBehaviour
                 }
             // OddEvenSort
             case 11:
-                RedLines(index1, index1 + 1);
-                if (numlist[index1] > numlist[index1+1])
+                if (index1 < count-1)
                 {
-                    Swap(index1, index1+1);
-                    check2 = 0;
+                    RedLines(index1, index1 + 1);
+                    if (numlist[index1] > numlist[index1+1])
+                    {
+                        Swap(index1, index1+1);
+                        check2 = 0;
+                    }
                 }
                 index1 += 2;
                 if (index1 >= count-1)
