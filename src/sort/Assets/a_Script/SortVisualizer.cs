@@ -18,7 +18,7 @@ public class SortVisualizer : MonoBehaviour
     int index1=0, index2=0, index3=0, index4=0;
     int check1=0, check2=0, check3=0;
     bool settingsuccessed = false, sortend = false, fileExists, numOver, notInt;
-    bool sorting = false, sortEndEffectRunnning = false;
+    bool sorting = false, sortEndEffectRunning = false;
     GameObject canvas;
     Coroutine Sorting, SortEndCoroutine;
     // quicksortのスタック
@@ -68,7 +68,7 @@ public class SortVisualizer : MonoBehaviour
     {
         // すべてのコルーチンとエフェクトを止める
         StopAllCoroutines();
-        sortEndEffectRunnning = false;
+        sortEndEffectRunning = false;
         sleepSort = false;
         sorting = false;
         // sleep_sortのコルーチンを削除
@@ -327,7 +327,7 @@ public class SortVisualizer : MonoBehaviour
             Invoke("ResetErrorMessage", 2f);
             return;
         }
-        if (sortend == false || sortEndEffectRunnning == true || sorting == true)
+        if (sortend == false || sortEndEffectRunning == true || sorting == true)
         {
             ErrorMessage.text = "すでにソート中です！";
             Invoke("ResetErrorMessage", 2f);
@@ -495,9 +495,9 @@ public class SortVisualizer : MonoBehaviour
         ColorReset();
         if (sleepSort == false)
         {
-            sortEndEffectRunnning = true;
+            sortEndEffectRunning = true;
             SortEndCoroutine = StartCoroutine(SortEndEffect());
-            while (sortEndEffectRunnning)
+            while (sortEndEffectRunning)
             {
                 yield return new WaitForSeconds(0.01f);
             }
@@ -568,7 +568,7 @@ public class SortVisualizer : MonoBehaviour
             Invoke("ResetErrorMessage", 2f);
             return;
         }
-        if (sorting == true || sortEndEffectRunnning == true)
+        if (sorting == true || sortEndEffectRunning == true)
         {
             ErrorMessage.text = "すでにソート中です！";
             Invoke("ResetErrorMessage", 2f);
@@ -1343,7 +1343,7 @@ public class SortVisualizer : MonoBehaviour
         lines[target].GetComponent<Image>().color = new Color32(255, 255, 255, 255);
         if (last)
         {
-            sortEndEffectRunnning = true;
+            sortEndEffectRunning = true;
             SortEndCoroutine = StartCoroutine(SortEndEffect());
         }
         yield break;
@@ -1387,7 +1387,7 @@ public class SortVisualizer : MonoBehaviour
             yield return new WaitForSeconds(0.02f);
             WhiteLines(i,i+1);
         }
-        sortEndEffectRunnning = false;
+        sortEndEffectRunning = false;
         sleepSort = false;
         sorting = false;
         yield break;
