@@ -20,7 +20,7 @@ public class SortVisualizer : MonoBehaviour
     bool settingsuccessed = false, sortend = false, fileExists, numOver, notInt;
     bool sorting = false, sortEndEffectRunning = false;
     GameObject canvas;
-    Coroutine Sorting, SortEndCoroutine;
+    Coroutine SortingCoroutine, SortEndCoroutine;
     // quicksortのスタック
     LinkedList<string> QuickSortStack;
     // stoogesortのスタック
@@ -478,7 +478,7 @@ public class SortVisualizer : MonoBehaviour
                 break;
         }
 
-        Sorting = StartCoroutine(SortCoroutine());
+        SortingCoroutine = StartCoroutine(SortCoroutine());
     }
 
     // ソートを実行・終了後にSortEndEffectを実行する
@@ -523,7 +523,7 @@ public class SortVisualizer : MonoBehaviour
             return;
         }
 
-        if (Sorting != null) StopCoroutine(Sorting);
+        if (SortingCoroutine != null) StopCoroutine(SortingCoroutine);
         sorting = false;
     }
     
@@ -543,7 +543,7 @@ public class SortVisualizer : MonoBehaviour
             return;
         }
 
-        if (sorting == true) StopCoroutine(Sorting);
+        if (sorting == true) StopCoroutine(SortingCoroutine);
         sorting = false;
         if (!sortend)
         {
@@ -575,7 +575,7 @@ public class SortVisualizer : MonoBehaviour
             return;
         }
 
-        Sorting = StartCoroutine(SortCoroutine());
+        SortingCoroutine = StartCoroutine(SortCoroutine());
         sorting = true;
     }
 
